@@ -151,12 +151,12 @@ namespace MivoVex.UI
         case Win32.DBT_DEVICEARRIVAL://增加usb设备
           break;
         case Win32.DBT_DEVICEREMOVECOMPLETE://删除usb设备
-          if (dll.Pub.IsTrial == Convert.ToInt16(belbenor.Jm.jie("a+oqr3BsU3s="))) {
+          if (SharedLib.SharedState.IsTrial == Convert.ToInt16(belbenor.Crypto.DecryptText("a+oqr3BsU3s="))) {
             newprint = new sndntdkj.PrintNew();
-            if (newprint.FindPort(0, ref findPort) != Convert.ToInt16(belbenor.Jm.jie("a+oqr3BsU3s="))) {
-              dll.Pub.nodog = Convert.ToInt16(belbenor.Jm.jie("f6GWqlISErk="));
+            if (newprint.FindPort(0, ref findPort) != Convert.ToInt16(belbenor.Crypto.DecryptText("a+oqr3BsU3s="))) {
+              SharedLib.SharedState.nodog = Convert.ToInt16(belbenor.Crypto.DecryptText("f6GWqlISErk="));
               MessageBox.Show("此为正式版软件，加密狗被拔出，软件将自动关闭！", "佳智源小贴士", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-              dll.Sub.CloseDb();
+              SharedLib.Sub.CloseDb();
               GC.Collect();
               Environment.Exit(0);
             }
@@ -174,35 +174,35 @@ namespace MivoVex.UI
     /// <summary>
     /// 修改主窗口的Title---用户信息
     /// </summary>
-    private void returnUserInfo(dll.Pub.Czy User, string softtitle) {
-      mdiztl_lbl4.Text = belbenor.Jm.jie("ve/yT/yqm2BP5bZOTY5Nfw==") + string.Format("{0}.{1}", User.Bm,User.Name);
+    private void returnUserInfo(SharedLib.SharedState.Operator User, string softtitle) {
+      mdiztl_lbl4.Text = belbenor.Crypto.DecryptText("ve/yT/yqm2BP5bZOTY5Nfw==") + string.Format("{0}.{1}", User.Department,User.Name);
       Version Ver = new Version(Application.ProductVersion);
       
-      if (dll.Pub.IsTrial == Convert.ToInt16(belbenor.Jm.jie("f6GWqlISErk="))) {
+      if (SharedLib.SharedState.IsTrial == Convert.ToInt16(belbenor.Crypto.DecryptText("f6GWqlISErk="))) {
         this.Text = string.Format("{0}免费{1} V{2}.{3}.{4}.{5}H",
-          dll.Pub.softSb,
-          dll.Pub.SoftTitle,
+          SharedLib.SharedState.softSb,
+          SharedLib.SharedState.SoftTitle,
           Ver.Major.ToString(),
           Ver.Minor.ToString(),
           Ver.Build.ToString(),
           Ver.Revision.ToString());
       } else {
         
-        if (dll.Pub.IsTrial == Convert.ToInt16(belbenor.Jm.jie("a+oqr3BsU3s="))) {
+        if (SharedLib.SharedState.IsTrial == Convert.ToInt16(belbenor.Crypto.DecryptText("a+oqr3BsU3s="))) {
           this.Text = string.Format("{0}{1} V{2}.{3}.{4}.{5}H{6}{7}{8}",
-          dll.Pub.softSb,
-          dll.Pub.SoftTitle,
+          SharedLib.SharedState.softSb,
+          SharedLib.SharedState.SoftTitle,
           Ver.Major.ToString(),
           Ver.Minor.ToString(),
           Ver.Build.ToString(),
           Ver.Revision.ToString(),
-          belbenor.Jm.jie("Z+TI4WWRQcOr/eg3jupKa90EcBdyGRo4"),
-          belbenor.Jm.jie(softtitle),
-          belbenor.Jm.jie(""));
+          belbenor.Crypto.DecryptText("Z+TI4WWRQcOr/eg3jupKa90EcBdyGRo4"),
+          belbenor.Crypto.DecryptText(softtitle),
+          belbenor.Crypto.DecryptText(""));
         } else {
           this.Text = string.Format("{0}免费{1} V{2}.{3}.{4}.{5}H 【调试模式】",
-          dll.Pub.softSb,
-          dll.Pub.SoftTitle,
+          SharedLib.SharedState.softSb,
+          SharedLib.SharedState.SoftTitle,
           Ver.Major.ToString(),
           Ver.Minor.ToString(),
           Ver.Build.ToString(),
@@ -247,19 +247,19 @@ namespace MivoVex.UI
 
       if (ctlMdi != null) {
         #region 设置MDI背景图像
-        if (!File.Exists(string.Format("{0}{1}", dll.Pub.AppPath, "sysbk.jpg"))) {
-          if (File.Exists(string.Format("{0}{1}", dll.Pub.AppPath, "sp.dat"))) {
-            File.Copy(string.Format("{0}{1}", dll.Pub.AppPath, "sp.dat"), string.Format("{0}{1}", dll.Pub.AppPath, "sysbk.jpg"));
+        if (!File.Exists(string.Format("{0}{1}", SharedLib.SharedState.AppPath, "sysbk.jpg"))) {
+          if (File.Exists(string.Format("{0}{1}", SharedLib.SharedState.AppPath, "sp.dat"))) {
+            File.Copy(string.Format("{0}{1}", SharedLib.SharedState.AppPath, "sp.dat"), string.Format("{0}{1}", SharedLib.SharedState.AppPath, "sysbk.jpg"));
           }
         }
 
-        if (File.Exists(string.Format("{0}{1}", dll.Pub.AppPath, "sysbk.jpg"))) {
-          if (File.Exists(string.Format("{0}{1}", dll.Pub.AppPath, "sp.dat"))) {
-            FileInfo fi1 = new FileInfo(string.Format("{0}{1}", dll.Pub.AppPath, "sp.dat"));
-            FileInfo fi2 = new FileInfo(string.Format("{0}{1}", dll.Pub.AppPath, "sysbk.jpg"));
+        if (File.Exists(string.Format("{0}{1}", SharedLib.SharedState.AppPath, "sysbk.jpg"))) {
+          if (File.Exists(string.Format("{0}{1}", SharedLib.SharedState.AppPath, "sp.dat"))) {
+            FileInfo fi1 = new FileInfo(string.Format("{0}{1}", SharedLib.SharedState.AppPath, "sp.dat"));
+            FileInfo fi2 = new FileInfo(string.Format("{0}{1}", SharedLib.SharedState.AppPath, "sysbk.jpg"));
 
-            if (dll.Pub.IsTrial == 0 || fi1.Length == fi2.Length) {
-              ctlMdi.BackgroundImage = Image.FromFile(string.Format("{0}{1}", dll.Pub.AppPath, "sysbk.jpg"));
+            if (SharedLib.SharedState.IsTrial == 0 || fi1.Length == fi2.Length) {
+              ctlMdi.BackgroundImage = Image.FromFile(string.Format("{0}{1}", SharedLib.SharedState.AppPath, "sysbk.jpg"));
             }
           }
         }
@@ -274,36 +274,36 @@ namespace MivoVex.UI
 
       ArrayList List = new ArrayList();
 
-      if (dll.Pub.IsTrial==0) {
+      if (SharedLib.SharedState.IsTrial==0) {
         autoupdate.Visible = false;
         addgongneng.Visible = false;
 
       }
 
 
-      if (dll.Pub.IsTrial == Convert.ToInt16(belbenor.Jm.jie("f6GWqlISErk="))) {
-        dll.Pub.softuser.dz = "";
-        dll.Pub.softuser.dh = belbenor.Jm.jie("");
-        dll.Pub.softuser.lxr = belbenor.Jm.jie("");
-        dll.Pub.softuser.bq = belbenor.Jm.jie("");
-        dll.Pub.softuser.other = "";
+      if (SharedLib.SharedState.IsTrial == Convert.ToInt16(belbenor.Crypto.DecryptText("f6GWqlISErk="))) {
+        SharedLib.SharedState.softuser.Address = "";
+        SharedLib.SharedState.softuser.Phone = belbenor.Crypto.DecryptText("");
+        SharedLib.SharedState.softuser.ContactPerson = belbenor.Crypto.DecryptText("");
+        SharedLib.SharedState.softuser.Note = belbenor.Crypto.DecryptText("");
+        SharedLib.SharedState.softuser.other = "";
 
       }
       else {
-        dll.Pub.softuser.dz = "";
-        dll.Pub.softuser.dh = "";
-        dll.Pub.softuser.lxr = "";
-        dll.Pub.softuser.bq = "";
-        dll.Pub.softuser.other = "";
+        SharedLib.SharedState.softuser.Address = "";
+        SharedLib.SharedState.softuser.Phone = "";
+        SharedLib.SharedState.softuser.ContactPerson = "";
+        SharedLib.SharedState.softuser.Note = "";
+        SharedLib.SharedState.softuser.other = "";
       }
 
-      string myid = dll.Sub.GetOneStr("select count(id) from tb_100");
+      string myid = SharedLib.Sub.GetOneStr("select count(id) from tb_100");
 
-      this.mdiztl_lbl1.Text = belbenor.Jm.jie("");
+      this.mdiztl_lbl1.Text = belbenor.Crypto.DecryptText("");
       this.mdiztl_lbl2.Text = "官方网站：www.vendor.example(点击访问)";
 
-      this.mdiztl_lbl3.Text = string.Format("{0}{1}{2}【{3}】", belbenor.Jm.jie(""),dll.Pub.zbMc,belbenor.Jm.jie(""), myid);
-      this.mdiztl_lbl4.Text = string.Format("{0}{1}", belbenor.Jm.jie("ve/yT/yqm2BP5bZOTY5Nfw=="), dll.Pub.PubCzy.Name);
+      this.mdiztl_lbl3.Text = string.Format("{0}{1}{2}【{3}】", belbenor.Crypto.DecryptText(""),SharedLib.SharedState.LedgerName,belbenor.Crypto.DecryptText(""), myid);
+      this.mdiztl_lbl4.Text = string.Format("{0}{1}", belbenor.Crypto.DecryptText("ve/yT/yqm2BP5bZOTY5Nfw=="), SharedLib.SharedState.CurrentOperator.Name);
 
       
 
@@ -328,28 +328,28 @@ namespace MivoVex.UI
         List.Add("insert into tb_07 (i01,s01,s02,s03) values (803,'手机检测维修工单','您的地址/电话/传真等联系信息','')");
       }
 
-      dll.Sub.ExeSqlNonQuery(List);
+      SharedLib.Sub.ExeSqlNonQuery(List);
       #endregion
 
       #region 初始化企业LOGO
-      if (!dll.Sub.Exist("select count(i02) from tb_07 where i01=301")) {
+      if (!SharedLib.Sub.Exist("select count(i02) from tb_07 where i01=301")) {
         List.Clear();
         List.Add("insert into tb_07 (i01,i02,s01) values(301,1,'plogo.jpg')");
-        dll.Sub.ExeSqlNonQuery(List);
-        dll.Pub.PrintLogo = 1;
-        dll.Pub.PrintLogoFilename = "plogo.jpg";
+        SharedLib.Sub.ExeSqlNonQuery(List);
+        SharedLib.SharedState.PrintLogo = 1;
+        SharedLib.SharedState.PrintLogoFilename = "plogo.jpg";
       } else {
-        myid = dll.Sub.GetOneStr("select i02 from tb_07 where i01=301");
+        myid = SharedLib.Sub.GetOneStr("select i02 from tb_07 where i01=301");
         if (!String.IsNullOrEmpty(myid) && Convert.ToInt16(myid) == 1) {
-          dll.Pub.PrintLogo = 1;
-          myid = dll.Sub.GetOneStr("select s01 from tb_07 where i01=301");
+          SharedLib.SharedState.PrintLogo = 1;
+          myid = SharedLib.Sub.GetOneStr("select s01 from tb_07 where i01=301");
           if (!String.IsNullOrEmpty(myid)) {
-            dll.Pub.PrintLogoFilename = myid;
+            SharedLib.SharedState.PrintLogoFilename = myid;
           } else {
-            dll.Pub.PrintLogoFilename = "plogo.jpg";
+            SharedLib.SharedState.PrintLogoFilename = "plogo.jpg";
           }
         } else {
-          dll.Pub.PrintLogo = 0;          
+          SharedLib.SharedState.PrintLogo = 0;          
         }
       }
       #endregion
@@ -393,7 +393,7 @@ namespace MivoVex.UI
     #region 退出程序
     private void FrmMDI_FormClosing(object sender, FormClosingEventArgs e)
     {
-      if (MessageBox.Show(string.Format("您真的确定要退出{0}吗?", dll.Pub.SoftTitle), "佳智源小贴士", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
+      if (MessageBox.Show(string.Format("您真的确定要退出{0}吗?", SharedLib.SharedState.SoftTitle), "佳智源小贴士", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
       {
         e.Cancel = true;
         return;
@@ -405,10 +405,10 @@ namespace MivoVex.UI
 
       #region 自动备份账本
       try {
-        string s = dll.Sub.GetOneStr("select count(id) from tb_100 where i99=0");
-        use = dll.Sub.GetOneStr("select i03 from tb_07 where i01=88 and i99=0");
+        string s = SharedLib.Sub.GetOneStr("select count(id) from tb_100 where i99=0");
+        use = SharedLib.Sub.GetOneStr("select i03 from tb_07 where i01=88 and i99=0");
         if (!string.IsNullOrEmpty(use) && Convert.ToInt32(use) == 1) {
-          backpath = dll.Sub.GetOneStr("select s01 from tb_07 where i01=88 and i99=0");
+          backpath = SharedLib.Sub.GetOneStr("select s01 from tb_07 where i01=88 and i99=0");
           backpath = backpath.Trim();
           if (!string.IsNullOrEmpty(backpath)) {
             if (backpath[backpath.Length - 1] != Path.DirectorySeparatorChar) {
@@ -422,19 +422,19 @@ namespace MivoVex.UI
               Directory.CreateDirectory(nowpath);
 
 
-            dll.Sub.CloseDb();
-            backfilename = string.Format("{0}{1}_bak_{2}.KIS", backpath, dll.Pub.zbMc, DateTime.Now.ToString("yyyyMMdd"));
+            SharedLib.Sub.CloseDb();
+            backfilename = string.Format("{0}{1}_bak_{2}.KIS", backpath, SharedLib.SharedState.LedgerName, DateTime.Now.ToString("yyyyMMdd"));
             if (System.IO.File.Exists(backfilename))
               System.IO.File.Delete(backfilename);
-            System.IO.File.Copy(dll.Pub.zbPath, backfilename);
+            System.IO.File.Copy(SharedLib.SharedState.zbPath, backfilename);
           }
           else
             MessageBox.Show("自动备份功能已经开启,但备份文件夹未设置,无法进行自动备份!", "佳智源小贴士", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
         }
-        if (dll.Pub.IntExitToUrl == Convert.ToInt16(belbenor.Jm.jie("qwlDStybwss=")) && !string.IsNullOrEmpty(s)) {
+        if (SharedLib.SharedState.IntExitToUrl == Convert.ToInt16(belbenor.Crypto.DecryptText("qwlDStybwss=")) && !string.IsNullOrEmpty(s)) {
           int ss = Convert.ToInt32(s);
-          if (ss >= Convert.ToInt16(belbenor.Jm.jie("mcV9esS/UxE="))) {
+          if (ss >= Convert.ToInt16(belbenor.Crypto.DecryptText("mcV9esS/UxE="))) {
             MessageBox.Show("感谢您使用佳智源旗下所有管理软件！我司还有以下几款软件可供大家免费使用：\n\n1.【账管家免费记账财务软件系统】\n\n2.【企管王仓库管理系统软件】\n\n3.【企管王生产计件工资管理系统】即将发布...\n\n如果您在使用过程中有任何疑问，或者想增加，修改软件功能请与我们联系！\n\n当然，也可以完全按照您的实际需求，为您量身定制一款完全适合您操作习惯和工作流程的管理软件！\n\n佳智源官方网站：www.vendor.example 客服QQ：100000 免费咨询热线：400-000-0000\n\n【佳智源软件学院】为您提供了丰富的软件使用方法的在线视频教程，让您10分钟学会软件使用！\n\n【佳智源软件学院】网址：xueyuan.vendor.example", "佳智源小贴士", MessageBoxButtons.OK, MessageBoxIcon.Information);
             Process.Start("http://www.vendor.example/index_shouji.html");
           }
@@ -445,7 +445,7 @@ namespace MivoVex.UI
       #endregion
 
       finally {
-        dll.Sub.CloseDb();
+        SharedLib.Sub.CloseDb();
         GC.Collect();
         Environment.Exit(0);
       }
@@ -454,12 +454,12 @@ namespace MivoVex.UI
 
     private void mdiztl_lbl3_Click(object sender, EventArgs e)
     {
-      MessageBox.Show(string.Format("账本名称:{0}\n\n存放位置:{1}",dll.Pub.zbMc,dll.Pub.zbPath), "佳智源小贴士", MessageBoxButtons.OK, MessageBoxIcon.Information);
+      MessageBox.Show(string.Format("账本名称:{0}\n\n存放位置:{1}",SharedLib.SharedState.LedgerName,SharedLib.SharedState.zbPath), "佳智源小贴士", MessageBoxButtons.OK, MessageBoxIcon.Information);
     }
 
     #region 系统管理------操作员管理
     private void 操作员管理ToolStripMenuItem_Click(object sender, EventArgs e) {
-      if (!F.qxpass_sjwx(dll.Pub.PubCzy.Bm, "i10")) {
+      if (!F.qxpass_sjwx(SharedLib.SharedState.CurrentOperator.Department, "i10")) {
         MessageBox.Show("您没有执行此操作的权限，请更换操作员帐号重新登录系统，或联系超级管理员为您修改操作权限！", "佳智源小贴士", MessageBoxButtons.OK, MessageBoxIcon.Information);
         return;
       }
@@ -469,7 +469,7 @@ namespace MivoVex.UI
 
     #region 系统管理--备份与还原
     private void 数据备份与恢复ToolStripMenuItem1_Click(object sender, EventArgs e) {
-      if (!F.qxpass_sjwx(dll.Pub.PubCzy.Bm, "i14")) {
+      if (!F.qxpass_sjwx(SharedLib.SharedState.CurrentOperator.Department, "i14")) {
         MessageBox.Show("您没有执行此操作的权限，请更换操作员帐号重新登录系统，或联系超级管理员为您修改操作权限！", "佳智源小贴士", MessageBoxButtons.OK, MessageBoxIcon.Information);
         return;
       }
@@ -489,7 +489,7 @@ namespace MivoVex.UI
     /// 数据库压缩与修复
     /// </summary>
     private void 数据库压缩整理ToolStripMenuItem_Click(object sender, EventArgs e) {
-      if (!F.qxpass(dll.Pub.PubCzy.Bm, 15, "i01")) {
+      if (!F.qxpass(SharedLib.SharedState.CurrentOperator.Department, 15, "i01")) {
         MessageBox.Show("您没有执行此操作的权限，请更换操作员帐号重新登录系统，或联系超级管理员！", "佳智源小贴士", MessageBoxButtons.OK, MessageBoxIcon.Warning);
         return;
       }
@@ -501,7 +501,7 @@ namespace MivoVex.UI
     /// 账本数据清除
     /// </summary>
     private void 账本数据清除ToolStripMenuItem1_Click(object sender, EventArgs e) {
-      if (!F.qxpass(dll.Pub.PubCzy.Bm, 15, "i01")) {
+      if (!F.qxpass(SharedLib.SharedState.CurrentOperator.Department, 15, "i01")) {
         MessageBox.Show("您没有执行此操作的权限，请更换操作员帐号重新登录系统，或联系超级管理员！", "佳智源小贴士", MessageBoxButtons.OK, MessageBoxIcon.Warning);
         return;
       }
@@ -527,7 +527,7 @@ namespace MivoVex.UI
     /// </summary>
     private void 退出系统ToolStripMenuItem_Click(object sender, EventArgs e) {
       if (MessageBox.Show("您确定要退出本应程序吗?", "佳智源小贴士", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK) {
-        dll.Sub.CloseDb();
+        SharedLib.Sub.CloseDb();
         GC.Collect();
         Environment.Exit(0);
       }
@@ -544,46 +544,46 @@ namespace MivoVex.UI
     }
 
     private void u自动升级ToolStripMenuItem_Click(object sender, EventArgs e) {     
-      Process.Start(string.Format("{0}AutoUpdate.exe",dll.Pub.AppPath));
-      dll.Sub.CloseDb();
+      Process.Start(string.Format("{0}AutoUpdate.exe",SharedLib.SharedState.AppPath));
+      SharedLib.Sub.CloseDb();
       GC.Collect();
       Environment.Exit(0);
     }
 
     private void 联系在线QQ客服ToolStripMenuItem_Click(object sender, EventArgs e) {
-      Process.Start(dll.Pub.MyQQurl);
+      Process.Start(SharedLib.SharedState.MyQQurl);
     }
 
     private void 联系在线MSN客服ToolStripMenuItem_Click(object sender, EventArgs e) {
-      Process.Start(dll.Pub.MyMsgInfo);
+      Process.Start(SharedLib.SharedState.MyMsgInfo);
     }
 
     private void 联系在线淘宝客服ToolStripMenuItem_Click(object sender, EventArgs e) {
-      Process.Start(dll.Pub.MyWangWangUrl);
+      Process.Start(SharedLib.SharedState.MyWangWangUrl);
     }
 
     private void 我要提意见建议ToolStripMenuItem_Click(object sender, EventArgs e) {
-      Process.Start(dll.Pub.MyEmailUrl);
+      Process.Start(SharedLib.SharedState.MyEmailUrl);
     }
 
     private void 登录佳智源官方网站ToolStripMenuItem_Click(object sender, EventArgs e) {
-      Process.Start(dll.Pub.MyUrl);
+      Process.Start(SharedLib.SharedState.MyUrl);
     }
 
     private void toolStripMenuItem27_Click(object sender, EventArgs e) {
-      Process.Start(dll.Pub.MyUrl);
+      Process.Start(SharedLib.SharedState.MyUrl);
     }
     #endregion
 
     #region 咨询客服
     private void mdigjl_lbl1_Click(object sender, EventArgs e) {
-      Process.Start(dll.Pub.MyQQurl);
+      Process.Start(SharedLib.SharedState.MyQQurl);
     }
     #endregion
 
     #region 系统功能设置
     private void 系统功能设置ToolStripMenuItem_Click(object sender, EventArgs e) {
-      if (!F.qxpass_sjwx(dll.Pub.PubCzy.Bm, "i15")) {
+      if (!F.qxpass_sjwx(SharedLib.SharedState.CurrentOperator.Department, "i15")) {
         MessageBox.Show("您没有执行此操作的权限，请更换操作员帐号重新登录系统，或联系超级管理员为您修改操作权限！", "佳智源小贴士", MessageBoxButtons.OK, MessageBoxIcon.Information);
         return;
       }
@@ -595,29 +595,29 @@ namespace MivoVex.UI
     #region 我想加新功能
     private void n新手指南ToolStripMenuItem_Click(object sender, EventArgs e) {
       if (MessageBox.Show("佳智源软件正在广泛收集客户对软件的意见与建议，欢迎将您想要的功能告诉我们！\n\n我们会对该功能的通用性，复杂程度等进行评估，并综合其它因素考虑是否将其免费加入到本系统中！\n\n新功能一旦增加到系统中，我们将第一时间为提出此功能建议的客户免费升级到最新版，让您免费畅享新功能...\n\n您可以通过发邮件【service@vendor.example】以及客服QQ【100000】两种方式与我们联系，谢谢！\n\n点击【确定】按钮立即联系客服QQ提意见和建议，点击【取消】按钮关闭本窗口！", "我要免费加功能", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK) {
-        Process.Start(dll.Pub.MyQQurl);
+        Process.Start(SharedLib.SharedState.MyQQurl);
       }
     }
     #endregion
 
     #region 加密狗拔出后禁止继续操作
     private void menu_ItemClicked(object sender, ToolStripItemClickedEventArgs e) {
-      if (dll.Pub.IsTrial == 0 && dll.Pub.nodog == 1) {
+      if (SharedLib.SharedState.IsTrial == 0 && SharedLib.SharedState.nodog == 1) {
         Environment.Exit(0);
       }
     }
     #endregion
 
     private void s视频教程ToolStripMenuItem_Click(object sender, EventArgs e) {
-      Process.Start(dll.Pub.MyUrl);
+      Process.Start(SharedLib.SharedState.MyUrl);
     }
 
     private void 观看视频操作教程ToolStripMenuItem_Click(object sender, EventArgs e) {
-      Process.Start(dll.Pub.MyUrl);
+      Process.Start(SharedLib.SharedState.MyUrl);
     }
 
     private void 维修工单ToolStripMenuItem_Click(object sender, EventArgs e) {
-      if (!F.qxpass_sjwx(dll.Pub.PubCzy.Bm, "i01")) {
+      if (!F.qxpass_sjwx(SharedLib.SharedState.CurrentOperator.Department, "i01")) {
         MessageBox.Show("您没有执行此操作的权限，请更换操作员帐号重新登录系统，或联系超级管理员为您修改操作权限！", "佳智源小贴士", MessageBoxButtons.OK, MessageBoxIcon.Information);
         return;
       }
@@ -631,11 +631,11 @@ namespace MivoVex.UI
     }
 
     private void 值班手机ToolStripMenuItem_Click(object sender, EventArgs e) {
-      Process.Start(dll.Pub.MyQQurl);
+      Process.Start(SharedLib.SharedState.MyQQurl);
     }
 
     private void mdiztl_lbl2_Click(object sender, EventArgs e) {
-      Process.Start(dll.Pub.MyUrl);
+      Process.Start(SharedLib.SharedState.MyUrl);
     }
 
     protected override void Dispose(bool disposing) {
@@ -874,14 +874,17 @@ namespace MivoVex.UI
       this.toolStripMenuItem10.Name = "toolStripMenuItem10";
       this.toolStripMenuItem10.Size = new Size(190, 22);
       this.toolStripMenuItem10.Text = "&2.库存数据重算";
+      this.toolStripMenuItem10.Click += new EventHandler(this.账本数据重算ToolStripMenuItem_Click);
       this.账本数据清除ToolStripMenuItem.Name = "账本数据清除ToolStripMenuItem";
       this.账本数据清除ToolStripMenuItem.Size = new Size(190, 22);
       this.账本数据清除ToolStripMenuItem.Text = "&3.账本数据清除";
+      this.账本数据清除ToolStripMenuItem.Click += new EventHandler(this.账本数据清除ToolStripMenuItem1_Click);
       this.toolStripMenuItem9.Name = "toolStripMenuItem9";
       this.toolStripMenuItem9.Size = new Size(187, 6);
       this.数据库压缩与修复ToolStripMenuItem.Name = "数据库压缩与修复ToolStripMenuItem";
       this.数据库压缩与修复ToolStripMenuItem.Size = new Size(190, 22);
       this.数据库压缩与修复ToolStripMenuItem.Text = "&4.数据库压缩与修复";
+      this.数据库压缩与修复ToolStripMenuItem.Click += new EventHandler(this.数据库压缩整理ToolStripMenuItem_Click);
       this.toolStripMenuItem3.Name = "toolStripMenuItem3";
       this.toolStripMenuItem3.Size = new Size(175, 6);
       this.l锁定ToolStripMenuItem.Name = "l锁定ToolStripMenuItem";
@@ -1046,7 +1049,10 @@ namespace MivoVex.UI
       this.系统功能设置ToolStripMenuItem.Text = "&1.系统功能设置";
       this.系统功能设置ToolStripMenuItem.Click += new EventHandler(this.系统功能设置ToolStripMenuItem_Click);
       this.数据维护ToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
-        this.数据备份与恢复ToolStripMenuItem1});
+        this.数据备份与恢复ToolStripMenuItem1,
+        this.toolStripMenuItem10,
+        this.数据库压缩与修复ToolStripMenuItem,
+        this.账本数据清除ToolStripMenuItem});
       this.数据维护ToolStripMenuItem.Name = "数据维护ToolStripMenuItem";
       this.数据维护ToolStripMenuItem.Size = new Size(178, 22);
       this.数据维护ToolStripMenuItem.Text = "&4.数据维护";

@@ -207,6 +207,60 @@ namespace SharedLib
             return iExeFlag;
         }
 
+        /// <summary>
+        /// 执行带参数的单句非查询
+        /// </summary>
+        /// <param name="sql">以?代表参数的SQL语句</param>
+        /// <param name="values">按顺序对应?的参数值</param>
+        /// <returns>受影响的行数</returns>
+        public static int ExeSqlNonQuery(string sql, params object[] values)
+        {
+            int iRows = 0;
+            if (SharedState.CnDbType == 0)
+            {
+                try
+                {
+                    iRows = GetOleDbCommand(sql, values).ExecuteNonQuery();
+                }
+                finally
+                {
+                    CloseDb();
+                }
+            }
+            GC.Collect();
+            return iRows;
+        }
+
+        /// <summary>
+        /// 根据带参数的sql语句获取结果集
+        /// </summary>
+        /// <param name="sql">以?代表参数的SQL语句</param>
+        /// <param name="values">按顺序对应?的参数值</param>
+        /// <returns></returns>
+        public static DataTable GetTable(string sql, params object[] values)
+        {
+            DataTable dt = new DataTable();
+            if (SharedState.CnDbType == 0)
+            {
+                OleDbDataAdapter oda = new OleDbDataAdapter(GetOleDbCommand(sql, values));
+                oda.Fill(dt);
+            }
+            GC.Collect();
+            return dt;
+        }
+
+        private static OleDbCommand GetOleDbCommand(string sql, object[] values)
+        {
+            CnDb();
+            OleDbCommand oledbcmd = SharedState.OleDbLink.CreateCommand();
+            oledbcmd.CommandText = sql;
+            for (int i = 0; i < values.Length; i++)
+            {
+                oledbcmd.Parameters.AddWithValue("?", values[i]);
+            }
+            return oledbcmd;
+        }
+
         public static bool Exist(string sqlStr)
         {
             CnDb();
@@ -1576,7 +1630,7 @@ namespace SharedLib
             {
                 byte[] array = new byte[2];
 
-                array = System.Text.Encoding.Default.GetBytes(c);
+                array = System.Text.Encoding.GetEncoding("GB2312").GetBytes(c);
 
                 int i = array[0] * 256 + array[1];
 

@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace MivoVex.UI
+{
+  public class FrmWxdj : Form
+  {
+  }
+}

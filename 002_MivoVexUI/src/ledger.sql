@@ -1,0 +1,11 @@
+create table tb_01 (id integer primary key, d04 real default 0, d05 real default 0, d06 real default 0);
+create table tb_05 (id integer primary key, st text, s01 text, dt01 text);
+create table tb_05b (id integer primary key, st text, i01 integer default 0, i02 integer, i09 integer default 0, d01 real default 0, d02 real default 0, d03 real default 0, d04 real default 0, d05 real default 0, d06 real default 0, d07 real default 0, d08 real default 0, d09 real default 0, i99 integer default 0);
+create table tb_55 (id integer primary key, s01 text, dt01 text);
+create table tb_06 (id integer primary key, s01 text, i00 integer default 0, i01 integer default 0, i10 integer default 0, i14 integer default 0, i15 integer default 0);
+create table tb_07 (id integer primary key, i01 integer, i02 integer default 0, i03 integer default 0, s01 text, s02 text, s03 text, i99 integer default 0);
+create table tb_08 (id integer primary key, s01 text, s02 text, s03 text, s04 text, i01 integer default 0);
+create table tb_100 (id integer primary key, s01 text, dt01 text, s02 text, s03 text, s04 text, s05 text, s06 text, s07 text, s08 text, s09 text, s10 text, s11 text, s12 text, d01 real default 0, s13 text, i99 integer default 0);
+insert into tb_06 (s01, i00, i01, i10, i14, i15) values ('系统管理员', 0, 1, 1, 1, 1);
+insert into tb_06 (s01, i00, i01) values ('系统管理员', 15, 1);
+insert into tb_08 (s01, s02, s03, s04, i01) values ('系统管理员', 'admin', '', '', 0);

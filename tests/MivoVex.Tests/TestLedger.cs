@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using SharedLib;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MivoVex.Tests
+{
+    /// <summary>A fresh ledger from ledger.sql in a folder of its own, as the program's start makes one.</summary>
+    public sealed class TestLedger : IDisposable
+    {
+        public static readonly string BuildFolder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+        public readonly string Folder;
+
+        public TestLedger()
+        {
+            Folder = Path.Combine(Path.GetTempPath(), "mivovex-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(Folder);
+            SharedState.AppPath = Folder;
+            SharedState.LedgerName = "默认账本";
+            SharedState.zbPath = Folder + "默认账本.KIS";
+            SharedState.cnStr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + SharedState.zbPath;
+            MivoVex.UI.Program.CreateLedger(BuildFolder + "ledger.sql");
+        }
+
+        public void Dispose()
+        {
+            Sub.CloseDb();
+            Directory.Delete(Folder, true);
+        }
+
+        /// <summary>Runs the action, answering each modal dialog it opens; returns the dialogs' captions.</summary>
+        public static List<string> Answer(Action action, DialogResult answer = DialogResult.OK)
+        {
+            List<string> seen = new List<string>();
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f.Modal && f.Visible)
+                    {
+                        seen.Add(f.Text);
+                        f.DialogResult = answer;
+                        break;
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return seen;
+        }
+    }
+}
