@@ -933,8 +933,8 @@ namespace SharedLib
                                         sl = Math.Round(ihpkc.Field05, SharedState.SalesAmountDigits);
                                         je = Math.Round(-ihpkc.Field06, SharedState.SalesAmountDigits);
                                         kcsl = 0;
-                                        kcje = Math.Round(ihpkc.Field05, SharedState.SalesAmountDigits);
-                                        kcdj = 0;
+                                        kcje = 0;
+                                        kcdj = Math.Round(ihpkc.Field05, SharedState.SalesAmountDigits);
                                     }
                                    else if ((ihpkc.Field04 + hpkc.Quantity) == 1)
                                     {
@@ -1009,8 +1009,8 @@ namespace SharedLib
                                     sl = Math.Round(ihpkc.Field05, SharedState.SalesAmountDigits);
                                     je = Math.Round(-ihpkc.Field06, SharedState.SalesAmountDigits);
                                     kcsl = 0;
-                                    kcje = Math.Round(ihpkc.Field05, SharedState.SalesAmountDigits);
-                                    kcdj = 0;
+                                    kcje = 0;
+                                    kcdj = Math.Round(ihpkc.Field05, SharedState.SalesAmountDigits);
                                 }
                                 else if ((ihpkc.Field04 + hpkc.Quantity) == 1)
                                 {
@@ -1246,7 +1246,7 @@ namespace SharedLib
             string[] t = stRow.Split(spr);
             if (SharedState.CnDbType == 0)
             {
-                OleDbDataReader odr = GetOleDbReader(string.Format("select top 1 st from tb_05b where i02={0} and left(st,len(st)-1) <'{1}' and i99=0 order by st", Convert.ToInt32(t[7].ToString()), SqlText(t[0].ToString()))); 
+                OleDbDataReader odr = GetOleDbReader(string.Format("select top 1 st from tb_05b where i02={0} and left(st,len(st)-1) <'{1}' and i99=0 order by st", Convert.ToInt32(t[7].ToString()), SqlText(t[0].Substring(0, t[0].Length - 1)))); 
                 if (odr.Read())
                     isLast = false;
             }
@@ -1427,7 +1427,7 @@ namespace SharedLib
                 if(QorH==1)
                     odr = GetOleDbReader(string.Format("select top 1 st,d01,d02,d03,d04,d05,d06,i02 from tb_05b where left(st,len(st)-1) >'{0}' and i02={1} and i99=0 order by st", SqlText(currentSt),hpID));
                 else if(QorH==-1)
-                    odr = GetOleDbReader(string.Format("select top 1 st,d01,d02,d03,d04,d05,d06,i02 from tb_05b where left(st,len(st)-1) <'{0}' and i02={1} and i99=0 order by st desc", SqlText(currentSt), hpID));
+                    odr = GetOleDbReader(string.Format("select top 1 st,d01,d02,d03,d04,d05,d06,i02 from tb_05b where left(st,len(st)-1) <'{0}' and i02={1} and i99=0 order by st desc", SqlText(currentSt.Substring(0, currentSt.Length - 1)), hpID));
                 else
                     odr = GetOleDbReader(string.Format("select st,d01,d02,d03,d04,d05,d06,i02 from tb_05b where st='{0}' and i02={1} and i99=0",SqlText(currentSt),hpID));
                 if (odr.Read())
