@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using SharedLib;
 using Xunit;
@@ -14,6 +15,7 @@ namespace MivoVex.Tests
     {
         public static readonly string BuildFolder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
         public readonly string Folder;
+        public static string LastText;
 
         public TestLedger()
         {
@@ -44,6 +46,8 @@ namespace MivoVex.Tests
                     if (f.Modal && f.Visible)
                     {
                         seen.Add(f.Text);
+                        FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        LastText = text == null ? null : (string)text.GetValue(f);
                         f.DialogResult = answer;
                         break;
                     }
