@@ -103,7 +103,6 @@ namespace MivoVex.UI
       this.btnCancel.Size = new Size(75, 25);
       this.btnCancel.Text = "取消";
       this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
-      this.AcceptButton = this.btnOk;
       this.ClientSize = new Size(300, 150);
       this.Controls.Add(this.lblCzy);
       this.Controls.Add(this.cmbCzy);
