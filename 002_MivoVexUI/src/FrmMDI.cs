@@ -859,10 +859,7 @@ namespace MivoVex.UI
       this.d数据维护ToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
         this.数据备份与恢复ToolStripMenuItem,
         this.toolStripMenuItem8,
-        this.toolStripMenuItem10,
-        this.账本数据清除ToolStripMenuItem,
-        this.toolStripMenuItem9,
-        this.数据库压缩与修复ToolStripMenuItem});
+        this.toolStripMenuItem9});
       this.d数据维护ToolStripMenuItem.Name = "d数据维护ToolStripMenuItem";
       this.d数据维护ToolStripMenuItem.Size = new Size(178, 22);
       this.d数据维护ToolStripMenuItem.Text = "&3.数据维护";
@@ -1051,8 +1048,8 @@ namespace MivoVex.UI
       this.数据维护ToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
         this.数据备份与恢复ToolStripMenuItem1,
         this.toolStripMenuItem10,
-        this.数据库压缩与修复ToolStripMenuItem,
-        this.账本数据清除ToolStripMenuItem});
+        this.账本数据清除ToolStripMenuItem,
+        this.数据库压缩与修复ToolStripMenuItem});
       this.数据维护ToolStripMenuItem.Name = "数据维护ToolStripMenuItem";
       this.数据维护ToolStripMenuItem.Size = new Size(178, 22);
       this.数据维护ToolStripMenuItem.Text = "&4.数据维护";

@@ -16,6 +16,10 @@ namespace MivoVex.Tests
                 login.Show();
                 TextBox pass = (TextBox)login.Controls["txtPass"];
                 Button ok = (Button)login.Controls["btnOk"];
+                ComboBox czy = (ComboBox)login.Controls["cmbCzy"];
+                czy.SelectedIndex = -1;
+                Assert.Single(TestLedger.Answer(ok.PerformClick));
+                czy.SelectedIndex = 0;
                 pass.Text = "wrong";
                 Assert.Single(TestLedger.Answer(ok.PerformClick));
                 Assert.Equal(DialogResult.None, login.DialogResult);

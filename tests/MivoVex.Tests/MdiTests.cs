@@ -1,5 +1,5 @@
 using System;
-using System.Collections;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
@@ -35,6 +35,25 @@ namespace MivoVex.Tests
                 SharedState.CurrentOperator.Department = "系统管理员";
                 Assert.Empty(TestLedger.Answer(() => Click(mdi, "维修工单ToolStripMenuItem_Click")));
                 Assert.IsType<FrmWxdj>(Assert.Single(mdi.MdiChildren));
+            }
+        }
+
+        [Fact]
+        public void MaintenanceItemsOfTheLiveMenuOpenTheirDialogs()
+        {
+            using (new TestLedger())
+            using (FrmMDI mdi = new FrmMDI())
+            {
+                SharedState.CurrentOperator.Department = "系统管理员";
+                ToolStripMenuItem menu = (ToolStripMenuItem)typeof(FrmMDI).GetField("数据维护ToolStripMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mdi);
+                List<string> seen = new List<string>();
+                foreach (ToolStripItem item in menu.DropDownItems)
+                {
+                    Assert.Same(menu.DropDown, item.GetCurrentParent());
+                    if (item.Text != "&1.备份与恢复")
+                        seen.AddRange(TestLedger.Answer(item.PerformClick, DialogResult.Cancel));
+                }
+                Assert.Equal(new[] { "库存数据重算", "账本数据清除", "数据库压缩与修复" }, seen);
             }
         }
 
