@@ -88,6 +88,7 @@ namespace MivoVex.Tests
             App.getusername();
             Assert.Equal(1, SharedState.IsTrial);
             Assert.False(string.IsNullOrEmpty(SharedState.softuser.Name3));
+            using (new TestLedger())
             using (AboutMe about = new AboutMe())
             using (FrmVip vip = new FrmVip())
             {

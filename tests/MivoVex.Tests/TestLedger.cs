@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -16,6 +17,23 @@ namespace MivoVex.Tests
         public static readonly string BuildFolder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
         public readonly string Folder;
         public static string LastText;
+
+        // This process opens the X display once, at its first form, for every test after it: wait until the tests' Xvfb answers.
+        static TestLedger()
+        {
+            string err = "";
+            for (int i = 0; i < 60; i++)
+            {
+                Process p = Process.Start(new ProcessStartInfo("xdotool", "getdisplaygeometry") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+                p.StandardOutput.ReadToEnd();
+                err = p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                if (p.ExitCode == 0)
+                    return;
+                System.Threading.Thread.Sleep(1000);
+            }
+            throw new InvalidOperationException("no X display at " + Environment.GetEnvironmentVariable("DISPLAY") + ": " + err);
+        }
 
         public TestLedger()
         {
