@@ -35,6 +35,7 @@ namespace MivoVex.UI
 
     private static readonly string[] DefaultCaptions = { "自定义1", "自定义2", "自定义3", "自定义4", "自定义5", "自定义6" };
     private static readonly string[] Statuses = { "在修", "已修好", "已取机" };
+    private const string OrderColumns = "id,s01,dt01,s02,s03,s04,s05,s06,s07,s08,s09,s10,s11,s12,d01,s13";
 
     public FrmWxdj() {
       InitializeComponent();
@@ -78,7 +79,7 @@ namespace MivoVex.UI
     private void LoadList(int selectId) {
       loading = true;
       try {
-        DataTable dt = Sub.GetTable("select id,s01,dt01,s02,s03,s04,s05,s06,s07,s08,s09,s10,s11,s12,d01,s13 from tb_100 where i99=0 order by dt01 desc, s01 desc, id desc");
+        DataTable dt = Sub.GetTable("select " + OrderColumns + " from tb_100 where i99=0 order by dt01 desc, s01 desc, id desc");
         dgvList.Rows.Clear();
         int selectIndex = -1;
         foreach (DataRow row in dt.Rows) {
@@ -120,7 +121,7 @@ namespace MivoVex.UI
     /// 把一张工单装入各字段
     /// </summary>
     private void LoadOrder(int id) {
-      DataTable dt = Sub.GetTable("select id,s01,dt01,s02,s03,s04,s05,s06,s07,s08,s09,s10,s11,s12,d01,s13 from tb_100 where id=?", id);
+      DataTable dt = Sub.GetTable("select " + OrderColumns + " from tb_100 where id=?", id);
       if (dt.Rows.Count == 0) {
         return;
       }
