@@ -15,7 +15,8 @@ namespace JRO
                 source.Open();
                 using (SqliteCommand cmd = source.CreateCommand())
                 {
-                    cmd.CommandText = "VACUUM INTO '" + FileOf(Destconnection).Replace("'", "''") + "'";
+                    cmd.CommandText = "VACUUM INTO ?";
+                    cmd.Parameters.Add(new SqliteParameter { Value = FileOf(Destconnection) });
                     cmd.ExecuteNonQuery();
                 }
             }
