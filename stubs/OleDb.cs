@@ -124,7 +124,7 @@ namespace System.Data.OleDb
 
         public OleDbDataReader ExecuteReader(CommandBehavior behavior)
         {
-            return new OleDbDataReader(Query());
+            return new OleDbDataReader(Query(), behavior == CommandBehavior.CloseConnection ? connection : null);
         }
 
         internal DataTable Query()
@@ -209,11 +209,22 @@ namespace System.Data.OleDb
     public class OleDbDataReader
     {
         private readonly DataTable rows;
+        private OleDbConnection closeWith;
         private int at = -1;
 
-        internal OleDbDataReader(DataTable rows)
+        internal OleDbDataReader(DataTable rows, OleDbConnection closeWith)
         {
             this.rows = rows;
+            this.closeWith = closeWith;
+        }
+
+        public void Close()
+        {
+            if (closeWith != null)
+            {
+                closeWith.Close();
+                closeWith = null;
+            }
         }
 
         public bool Read()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Data;
 using System.Reflection;
 using belbenor;
 using SharedLib;
@@ -62,6 +63,21 @@ namespace MivoVex.Tests
                 Assert.Equal("1 80 WX2403050001 在修;2 120.5 WX2403050002 已修好", string.Join(";", sc.ConvertAll(s => s.hpid + " " + s.ProductionQuantity + " " + s.ProductionOrderNo + " " + s.StatusText)));
                 List<SharedState.ProductItem> gx = Sub.GetGxLst("select s02, d01, s05 from tb_100 order by id");
                 Assert.Equal("张三 80 IMEI1;李四 120.5 ", string.Join(";", gx.ConvertAll(g => g.Name2 + " " + g.UnitPrice + " " + g.Remark)));
+            }
+        }
+
+        [Fact]
+        public void ReadersReleaseTheSharedConnection()
+        {
+            using (new TestLedger())
+            {
+                Seed(true);
+                string row = Sub.GetStRow(1, P2, 0);
+                foreach (Func<object> read in new Func<object>[] { () => Sub.GetStrLst("select st from tb_05b"), () => Sub.GetOneStr("select st from tb_05b"), () => Sub.getnewkcByst(2, P1, 1, 5, 1), () => Sub.isLastRow(row), () => Sub.isFirstRow(row), () => Sub.GetStRow(1, P2, 1) })
+                {
+                    read();
+                    Assert.Equal(ConnectionState.Closed, SharedState.OleDbLink.State);
+                }
             }
         }
 

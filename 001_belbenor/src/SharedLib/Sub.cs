@@ -333,6 +333,7 @@ namespace SharedLib
                 {
                     slt.Add(odr[0].ToString());
                 }
+                odr.Close();
             }
             else
             {
@@ -342,6 +343,7 @@ namespace SharedLib
                 {
                     slt.Add(dr[0].ToString());
                 }
+                dr.Close();
             }
             GC.Collect();
             return slt;
@@ -357,6 +359,7 @@ namespace SharedLib
                 {                   
                     slt.Add(odr.GetInt32(0));
                 }                
+                odr.Close();
             }
             else
             {                
@@ -365,6 +368,7 @@ namespace SharedLib
                 {                  
                     slt.Add(dr.GetInt32(0));                    
                 }
+                dr.Close();
             }          
             GC.Collect();
             return slt;
@@ -385,6 +389,7 @@ namespace SharedLib
                     sc.StatusText = odr.GetString(3);
                     l.Add(sc);
                 }
+                odr.Close();
             }
             else
             {
@@ -397,6 +402,7 @@ namespace SharedLib
                     sc.StatusText = dr.GetString(3);
                     l.Add(sc);
                 }
+                dr.Close();
             }
             GC.Collect();
             return l;
@@ -420,6 +426,7 @@ namespace SharedLib
                     
                     l.Add(gx);
                 }
+                odr.Close();
             }
             else
             {
@@ -434,6 +441,7 @@ namespace SharedLib
                         gx.Remark = dr.GetString(2);
                     l.Add(gx);
                 }
+                dr.Close();
             }            
             GC.Collect();
             return l;
@@ -452,6 +460,7 @@ namespace SharedLib
                     else
                         slt.Add(odr[0].ToString());
                 }
+                odr.Close();
             }
             else
             {
@@ -464,6 +473,7 @@ namespace SharedLib
                     else
                         slt.Add(dr[0].ToString());
                 }
+                dr.Close();
             }
             GC.Collect();
             return slt;
@@ -480,10 +490,12 @@ namespace SharedLib
                 {
                     strOne = odr[0].ToString();                
                 }               
+                odr.Close();
             }
             else
             {
 
+                CnDb();
                 SqlCommand sqlcmd = SharedState.sqlCn.CreateCommand();
                 sqlcmd.CommandText = sql;
                 strOne = Convert.ToString(sqlcmd.ExecuteScalar());
@@ -520,6 +532,7 @@ namespace SharedLib
                 }
                 else
                 {
+                    odr.Close();
                     odr = GetOleDbReader(string.Format("select d04,d05,d06 from tb_05b where i99=0 and i01=-1 and st='B00000000000000001' and i02={0}",hpId));
                     if (odr.Read())
                     {
@@ -529,6 +542,7 @@ namespace SharedLib
                     }
 
                 }
+                odr.Close();
                 if (jclx == 1)
                 {
                     if ((sl + jcsl) != 0)
@@ -599,6 +613,7 @@ namespace SharedLib
                             hpkc.Amount = Math.Round(Convert.ToDouble(odr["je"].ToString()), SharedState.SalesAmountDigits);
                             hpkc.StockType = Convert.ToInt16(odr["jclx"].ToString());
                         }
+                        odr.Close();
                     }
                     else if (qh == 1)
                     {
@@ -612,6 +627,7 @@ namespace SharedLib
                             hpkc.Amount = Math.Round(Convert.ToDouble(odr["je"].ToString()), SharedState.SalesAmountDigits);
                             hpkc.StockType = Convert.ToInt16(odr["jclx"].ToString());
                         }
+                        odr.Close();
                     }
                     else if (qh == -1)
                     {
@@ -625,6 +641,7 @@ namespace SharedLib
                             hpkc.Amount = Math.Round(Convert.ToDouble(odr["je"].ToString()), SharedState.SalesAmountDigits);
                             hpkc.StockType = Convert.ToInt16(odr["jclx"].ToString());
                         }
+                        odr.Close();
                     }
                 }
                 else
@@ -641,6 +658,7 @@ namespace SharedLib
                             hpkc.Amount = Math.Round(Convert.ToDouble(odr["je"].ToString()), SharedState.SalesAmountDigits);
                             hpkc.StockType = Convert.ToInt16(odr["jclx"].ToString());
                         }
+                        odr.Close();
                     }
                     else if (qh == 1)
                     {
@@ -654,6 +672,7 @@ namespace SharedLib
                             hpkc.Amount = Math.Round(Convert.ToDouble(odr["je"].ToString()), SharedState.SalesAmountDigits);
                             hpkc.StockType = Convert.ToInt16(odr["jclx"].ToString());
                         }
+                        odr.Close();
                     }
                     else if (qh == -1)
                     {
@@ -667,6 +686,7 @@ namespace SharedLib
                             hpkc.Amount = Math.Round(Convert.ToDouble(odr["je"].ToString()), SharedState.SalesAmountDigits);
                             hpkc.StockType = Convert.ToInt16(odr["jclx"].ToString());
                         }
+                        odr.Close();
                     }
                 }
             }
@@ -709,6 +729,7 @@ namespace SharedLib
                         hpkc.Field09 = Math.Round(Convert.ToDouble(odr["d09"].ToString()), SharedState.SalesAmountDigits);
                         hpkc.StockType = Convert.ToInt16(odr["i09"].ToString());
                     }
+                    odr.Close();
                 }
                 else if (qh == 1)
                 {
@@ -728,6 +749,7 @@ namespace SharedLib
                         hpkc.Field09 = Math.Round(Convert.ToDouble(odr["d09"].ToString()), SharedState.SalesAmountDigits);
                         hpkc.StockType = Convert.ToInt16(odr["i09"].ToString());
                     }
+                    odr.Close();
                 }
                 else if (qh == -1)
                 {
@@ -747,6 +769,7 @@ namespace SharedLib
                         hpkc.Field09 = Math.Round(Convert.ToDouble(odr["d09"].ToString()), SharedState.SalesAmountDigits);
                         hpkc.StockType = Convert.ToInt16(odr["i09"].ToString());
                     }
+                    odr.Close();
                 }
             }
             GC.Collect();
@@ -794,6 +817,7 @@ namespace SharedLib
                         je = Math.Round(je, SharedState.SalesAmountDigits);
                     }
                 }                            
+                odr.Close();
             }
             hpkc.Id = hpId;
             hpkc.Quantity = sl;
@@ -845,6 +869,7 @@ namespace SharedLib
                         je = Math.Round(je, SharedState.SalesAmountDigits);
                     }
                 }
+                odr.Close();
                 if (jcLx == 1)
                 {
                     //必须要sl+newSl!=0 因为不存在为0的库存
@@ -1072,6 +1097,7 @@ namespace SharedLib
                         dj = Convert.ToDouble(odr[1].ToString());
                         je = Convert.ToDouble(odr[2].ToString());
                     }
+                    odr.Close();
                 }
                 else if (ix == 0)
                 {
@@ -1082,6 +1108,7 @@ namespace SharedLib
                         dj = Convert.ToDouble(odr[1].ToString());
                         je = Convert.ToDouble(odr[2].ToString());
                     }
+                    odr.Close();
                 }
                 if (sl != 0)
                 {
@@ -1230,6 +1257,7 @@ namespace SharedLib
                 OleDbDataReader odr=GetOleDbReader(string.Format("select top 1 st from tb_05b where i02={0} and left(st,len(st)-1) >'{1}' and i99=0 order by st",Convert.ToInt32(t[7].ToString()),SqlText(t[0].ToString())));
                 if (odr.Read())
                     isLast = false;
+                odr.Close();
             }
             GC.Collect();
             return isLast;
@@ -1249,6 +1277,7 @@ namespace SharedLib
                 OleDbDataReader odr = GetOleDbReader(string.Format("select top 1 st from tb_05b where i02={0} and left(st,len(st)-1) <'{1}' and i99=0 order by st", Convert.ToInt32(t[7].ToString()), SqlText(t[0].Substring(0, t[0].Length - 1)))); 
                 if (odr.Read())
                     isLast = false;
+                odr.Close();
             }
             GC.Collect();
             return isLast;
@@ -1434,6 +1463,7 @@ namespace SharedLib
                     stStr = string.Format("{0}|{1}|{2}|{3}|{4}|{5}|{6}|{7}", odr["st"].ToString(), odr["d01"].ToString(), odr["d02"].ToString(), odr["d03"].ToString(), odr["d04"].ToString(), odr["d05"].ToString(), odr["d06"].ToString(), odr["i02"].ToString());               
                 else
                     stStr = string.Empty;
+                odr.Close();
             }
             GC.Collect();
             return stStr;
@@ -1514,6 +1544,7 @@ namespace SharedLib
                 {
                     kcsl = 0; kcje = 0;
                 }
+                odr.Close();
 
                 odr = GetOleDbReader(string.Format("select sum(d01) as sl,sum(d03) as je from tb_05b where i99=0 and i02={0} and (left(st,9)>='{1}' and left(st,9)<='{2}') and right(st,1)='1'", Convert.ToInt32(hpid), "B" + dtFrom.ToString("yyyyMMdd"), "B" + dtTo.ToString("yyyyMMdd")));
                 if (odr.Read())
@@ -1539,6 +1570,7 @@ namespace SharedLib
                 {
                     jccslz = 0; jccjez = 0;
                 }
+                odr.Close();
 
                 odr = GetOleDbReader(string.Format("select sum(d01) as sl,sum(d03) as je from tb_05b where i99=0 and i02={0} and (left(st,9)>='{1}' and left(st,9)<='{2}') and right(st,1)='0'", Convert.ToInt32(hpid), "B" + dtFrom.ToString("yyyyMMdd"), "B" + dtTo.ToString("yyyyMMdd")));
                 if (odr.Read())
@@ -1564,6 +1596,7 @@ namespace SharedLib
                 {
                     jccslf = 0; jccjef = 0;
                 }
+                odr.Close();
                 kcslh = kcsl + jccslz - jccslf;
                 kcjeh = kcje + jccjez - jccjef;
                 if (kcsl != 0)
