@@ -124,6 +124,7 @@ namespace MivoVex.UI
       Marshal.StructureToPtr(dbdi, buffer, true);
 
       IntPtr hdev = Win32.RegisterDeviceNotification(this.Handle, buffer, 0);
+      Marshal.FreeHGlobal(buffer);
 
       if (hdev == System.IntPtr.Zero)
       {
@@ -222,7 +223,7 @@ namespace MivoVex.UI
       System.Text.RegularExpressions.Regex TwoDotRegex = new System.Text.RegularExpressions.Regex(@"[0-9]*[.][0-9]*[.][0-9]*");
       System.Text.RegularExpressions.Regex TwoMinusRegex = new System.Text.RegularExpressions.Regex(@"[0-9]*[-][0-9]*[-][0-9]*");
       string realNumberStr = @"^([-]|[.]|[-.]|[0-9])[0-9]*[.]*[0-9]+$";
-      string IntNumberStr = @"^([-]|[0-9])[0-9]*$";
+      string IntNumberStr = @"^([-][0-9]|[0-9])[0-9]*$";
       System.Text.RegularExpressions.Regex numberRegex = new System.Text.RegularExpressions.Regex("(" + realNumberStr + ")|(" + IntNumberStr + ")");
       return (!NotNumberRegex.IsMatch(strNumber)
           && !TwoDotRegex.IsMatch(strNumber)
@@ -439,8 +440,9 @@ namespace MivoVex.UI
             Process.Start("http://www.vendor.example/index_shouji.html");
           }
         }
-      } catch (System.Exception) {
-        
+      } catch (System.Exception ex) {
+        if (!string.IsNullOrEmpty(backpath) && !File.Exists(backfilename))
+          MessageBox.Show("自动备份账本失败:" + ex.Message, "佳智源小贴士", MessageBoxButtons.OK, MessageBoxIcon.Warning);
       }
       #endregion
 
