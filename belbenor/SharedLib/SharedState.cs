@@ -147,7 +147,7 @@ namespace SharedLib
         /// <summary>
         /// 销售数量格式化字符串
         /// </summary>
-        public static string XswFmtStr_Sl = "{0:C2}";
+        public static string SalesQuantityFormat = "{0:C2}";
         /// <summary>
         /// 销售金额小数位数
         /// </summary>
@@ -155,7 +155,7 @@ namespace SharedLib
         /// <summary>
         /// 销售金额格式化字符串
         /// </summary>
-        public static string XswFmtStr_Je = "{0:C3}";
+        public static string SalesAmountFormat = "{0:C3}";
         /// <summary>
         /// 销售单价小数位数
         /// </summary>

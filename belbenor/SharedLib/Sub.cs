@@ -1270,17 +1270,17 @@ namespace SharedLib
         public static bool isFirstRow(string stRow)
         {
             char[] spr = { '|' };
-            bool isLast = true;
+            bool isFirst = true;
             string[] t = stRow.Split(spr);
             if (SharedState.CnDbType == 0)
             {
                 OleDbDataReader odr = GetOleDbReader(string.Format("select top 1 st from tb_05b where i02={0} and left(st,len(st)-1) <'{1}' and i99=0 order by st", Convert.ToInt32(t[7].ToString()), SqlText(t[0].Substring(0, t[0].Length - 1)))); 
                 if (odr.Read())
-                    isLast = false;
+                    isFirst = false;
                 odr.Close();
             }
             GC.Collect();
-            return isLast;
+            return isFirst;
         }
 
         
@@ -1339,7 +1339,6 @@ namespace SharedLib
                             ExeSqlNonQuery(sqlList);
                             pfkcsl = pckcsl;
                             pfkcdj = pckcdj;
-                            pckcje = pckcje;
                         currentStRow = GetStRow(curHpId, stFirst, 1);
                     }
                     sqlList.Add(string.Format("update tb_01 set d04={0},d05={1},d06={2} where id={3}", pfkcsl, pfkcdj, pckcje, curHpId));
@@ -1433,7 +1432,6 @@ namespace SharedLib
                         ExeSqlNonQuery(sqlList);
                         pfkcsl = pckcsl;
                         pfkcdj = pckcdj;
-                        pckcje = pckcje;
                         currentStRow = GetStRow(curHpId, stFirst, 1);
                     }
                 }
@@ -1661,9 +1659,7 @@ namespace SharedLib
         {
             try
             {
-                byte[] array = new byte[2];
-
-                array = System.Text.Encoding.GetEncoding("GB2312").GetBytes(c);
+                byte[] array = System.Text.Encoding.GetEncoding("GB2312").GetBytes(c);
 
                 int i = array[0] * 256 + array[1];
 
@@ -1727,9 +1723,6 @@ namespace SharedLib
 
         private void KillProcess(string processName)
         {
-            System.Diagnostics.Process myproc = new System.Diagnostics.Process();
-
-
             try
             {
                 foreach (System.Diagnostics.Process thisproc in System.Diagnostics.Process.GetProcessesByName(processName))
